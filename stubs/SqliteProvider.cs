@@ -68,12 +68,21 @@ namespace Stubs
             }
         }
 
-        protected override string DbCreateDatabaseScript(string providerManifestToken, StoreItemCollection storeItemCollection) =>
-            string.Concat(storeItemCollection.GetItems<EntityContainer>().SelectMany(c => c.BaseEntitySets.OfType<EntitySet>()).Select(set =>
-                "CREATE TABLE " + SqlWriter.Q(set.Table ?? set.Name) + " (" + string.Join(", ", set.ElementType.Properties.Select(p => SqlWriter.Q(p.Name) +
-                    (p.IsStoreGeneratedIdentity ? " INTEGER PRIMARY KEY AUTOINCREMENT" : " " + p.TypeName.Replace("(max)", "") + (p.Nullable ? "" : " NOT NULL")))) +
-                (set.ElementType.Properties.Any(p => p.IsStoreGeneratedIdentity) ? "" : ", PRIMARY KEY (" + string.Join(", ", set.ElementType.KeyProperties.Select(p => SqlWriter.Q(p.Name))) + ")") +
-                ");\n"));
+        protected override string DbCreateDatabaseScript(string providerManifestToken, StoreItemCollection storeItemCollection)
+        {
+            var script = "";
+            foreach (var set in storeItemCollection.GetItems<EntityContainer>().SelectMany(c => c.BaseEntitySets.OfType<EntitySet>()))
+            {
+                var columns = set.ElementType.Properties.Select(p => SqlWriter.Q(p.Name) + (p.IsStoreGeneratedIdentity
+                    ? " INTEGER PRIMARY KEY AUTOINCREMENT" : " " + p.TypeName.Replace("(max)", "") + (p.Nullable ? "" : " NOT NULL"))).ToList();
+                if (!set.ElementType.Properties.Any(p => p.IsStoreGeneratedIdentity))
+                {
+                    columns.Add("PRIMARY KEY (" + string.Join(", ", set.ElementType.KeyProperties.Select(p => SqlWriter.Q(p.Name))) + ")");
+                }
+                script += "CREATE TABLE " + SqlWriter.Table(set) + " (" + string.Join(", ", columns) + ");\n";
+            }
+            return script;
+        }
 
         protected override void DbDeleteDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
         {
@@ -129,8 +138,9 @@ namespace Stubs
             throw new NotSupportedException(tree.CommandTreeKind + " is not supported by the SQLite stand-in.");
         }
 
-        private static string Table(DbExpressionBinding target) =>
-            Q(((DbScanExpression)target.Expression).Target.Table ?? ((DbScanExpression)target.Expression).Target.Name);
+        public static string Table(EntitySetBase set) => Q(set.Table ?? set.Name);
+
+        private static string Table(DbExpressionBinding target) => Table(((DbScanExpression)target.Expression).Target);
 
         private static string Column(DbModificationClause clause) => Q(((DbPropertyExpression)((DbSetClause)clause).Property).Property.Name);
 
@@ -153,7 +163,7 @@ namespace Stubs
             switch (e)
             {
                 case DbScanExpression scan:
-                    return "SELECT * FROM " + Q(scan.Target.Table ?? scan.Target.Name);
+                    return "SELECT * FROM " + Table(scan.Target);
                 case DbFilterExpression filter:
                     return "SELECT * FROM " + From(filter.Input) + " WHERE " + Sql(filter.Predicate);
                 case DbProjectExpression project:
