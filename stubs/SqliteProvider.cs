@@ -73,11 +73,11 @@ namespace Stubs
             var script = "";
             foreach (var set in storeItemCollection.GetItems<EntityContainer>().SelectMany(c => c.BaseEntitySets.OfType<EntitySet>()))
             {
-                var columns = set.ElementType.Properties.Select(p => SqlWriter.Q(p.Name) + (p.IsStoreGeneratedIdentity
+                var columns = set.ElementType.Properties.Select(p => SqlWriter.Quote(p.Name) + (p.IsStoreGeneratedIdentity
                     ? " INTEGER PRIMARY KEY AUTOINCREMENT" : " " + p.TypeName.Replace("(max)", "") + (p.Nullable ? "" : " NOT NULL"))).ToList();
                 if (!set.ElementType.Properties.Any(p => p.IsStoreGeneratedIdentity))
                 {
-                    columns.Add("PRIMARY KEY (" + string.Join(", ", set.ElementType.KeyProperties.Select(p => SqlWriter.Q(p.Name))) + ")");
+                    columns.Add("PRIMARY KEY (" + string.Join(", ", set.ElementType.KeyProperties.Select(p => SqlWriter.Quote(p.Name))) + ")");
                 }
                 script += "CREATE TABLE " + SqlWriter.Table(set) + " (" + string.Join(", ", columns) + ");\n";
             }
@@ -115,7 +115,7 @@ namespace Stubs
             this.command = command;
         }
 
-        public static string Q(string name) => "\"" + name + "\"";
+        public static string Quote(string name) => "\"" + name + "\"";
 
         public string Write(DbCommandTree tree)
         {
@@ -128,23 +128,23 @@ namespace Stubs
                     var sql = "INSERT INTO " + table + " (" + string.Join(", ", insert.SetClauses.Select(s => Column(s))) +
                         ") VALUES (" + string.Join(", ", insert.SetClauses.Select(s => Sql(((DbSetClause)s).Value))) + ")";
                     return insert.Returning == null ? sql : sql + "; SELECT " + Columns(insert.Returning) + " FROM " + table + " AS " +
-                        Q(insert.Target.VariableName) + " WHERE rowid = last_insert_rowid()";
+                        Quote(insert.Target.VariableName) + " WHERE rowid = last_insert_rowid()";
                 case DbUpdateCommandTree update:
-                    return "UPDATE " + Table(update.Target) + " AS " + Q(update.Target.VariableName) + " SET " +
+                    return "UPDATE " + Table(update.Target) + " AS " + Quote(update.Target.VariableName) + " SET " +
                         string.Join(", ", update.SetClauses.Select(s => Column(s) + " = " + Sql(((DbSetClause)s).Value))) + " WHERE " + Sql(update.Predicate);
                 case DbDeleteCommandTree delete:
-                    return "DELETE FROM " + Table(delete.Target) + " AS " + Q(delete.Target.VariableName) + " WHERE " + Sql(delete.Predicate);
+                    return "DELETE FROM " + Table(delete.Target) + " AS " + Quote(delete.Target.VariableName) + " WHERE " + Sql(delete.Predicate);
             }
             throw new NotSupportedException(tree.CommandTreeKind + " is not supported by the SQLite stand-in.");
         }
 
-        public static string Table(EntitySetBase set) => Q(set.Table ?? set.Name);
+        public static string Table(EntitySetBase set) => Quote(set.Table ?? set.Name);
 
         private static string Table(DbExpressionBinding target) => Table(((DbScanExpression)target.Expression).Target);
 
-        private static string Column(DbModificationClause clause) => Q(((DbPropertyExpression)((DbSetClause)clause).Property).Property.Name);
+        private static string Column(DbModificationClause clause) => Quote(((DbPropertyExpression)((DbSetClause)clause).Property).Property.Name);
 
-        private string From(DbExpressionBinding input) => "(" + Sql(input.Expression) + ") AS " + Q(input.VariableName);
+        private string From(DbExpressionBinding input) => "(" + Sql(input.Expression) + ") AS " + Quote(input.VariableName);
 
         private string OrderBy(IList<DbSortClause> keys) =>
             " ORDER BY " + string.Join(", ", keys.Select(k => Sql(k.Expression) + (k.Ascending ? "" : " DESC")));
@@ -152,7 +152,7 @@ namespace Stubs
         private string Columns(DbExpression projection)
         {
             var row = (DbNewInstanceExpression)projection;
-            return string.Join(", ", row.Arguments.Select((a, i) => Sql(a) + " AS " + Q(((RowType)row.ResultType.EdmType).Properties[i].Name)));
+            return string.Join(", ", row.Arguments.Select((a, i) => Sql(a) + " AS " + Quote(((RowType)row.ResultType.EdmType).Properties[i].Name)));
         }
 
         private string Count(DbAggregate aggregate) => ((DbFunctionAggregate)aggregate).Function.Name == "Count"
@@ -176,13 +176,13 @@ namespace Stubs
                     return "SELECT * FROM (" + Sql(limit.Argument) + ") LIMIT " + Sql(limit.Limit);
                 case DbJoinExpression join when join.ExpressionKind == DbExpressionKind.InnerJoin:
                     return "SELECT " + string.Join(", ", new[] { join.Left, join.Right }.SelectMany(b => ((StructuralType)b.VariableType.EdmType).Members
-                        .Select(m => Q(b.VariableName) + "." + Q(m.Name) + " AS " + Q(b.VariableName + "." + m.Name)))) +
+                        .Select(m => Quote(b.VariableName) + "." + Quote(m.Name) + " AS " + Quote(b.VariableName + "." + m.Name)))) +
                         " FROM " + From(join.Left) + " INNER JOIN " + From(join.Right) + " ON " + Sql(join.JoinCondition);
                 case DbGroupByExpression group:
                     var keys = group.Keys.Select(Sql).ToList();
                     var names = ((RowType)((CollectionType)group.ResultType.EdmType).TypeUsage.EdmType).Properties;
-                    return "SELECT " + string.Join(", ", keys.Concat(group.Aggregates.Select(Count)).Select((c, i) => c + " AS " + Q(names[i].Name))) + " FROM (" +
-                        Sql(group.Input.Expression) + ") AS " + Q(group.Input.VariableName) + (keys.Count == 0 ? "" : " GROUP BY " + string.Join(", ", keys));
+                    return "SELECT " + string.Join(", ", keys.Concat(group.Aggregates.Select(Count)).Select((c, i) => c + " AS " + Quote(names[i].Name))) + " FROM (" +
+                        Sql(group.Input.Expression) + ") AS " + Quote(group.Input.VariableName) + (keys.Count == 0 ? "" : " GROUP BY " + string.Join(", ", keys));
                 case DbPropertyExpression property:
                     var path = property.Property.Name;
                     var instance = property.Instance;
@@ -190,7 +190,7 @@ namespace Stubs
                     {
                         path = outer.Property.Name + "." + path;
                     }
-                    return Q(((DbVariableReferenceExpression)instance).VariableName) + "." + Q(path);
+                    return Quote(((DbVariableReferenceExpression)instance).VariableName) + "." + Quote(path);
                 case DbConstantExpression constant:
                     var name = "c" + command.Parameters.Count;
                     command.Parameters.AddWithValue(name, constant.Value);
