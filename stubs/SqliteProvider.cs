@@ -33,7 +33,7 @@ namespace Stubs
         protected override string GetDbProviderManifestToken(DbConnection connection) => "2008";
 
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken) =>
-            SqlProviderServices.Instance.GetProviderManifest("2008");
+            SqlProviderServices.Instance.GetProviderManifest(manifestToken);
 
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
         {
